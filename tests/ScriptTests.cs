@@ -125,6 +125,9 @@ public class ScriptTests
         Collide("OnCollisionExit2D", player, platform);
         Hold(2, "d");
         Assert.Equal(-1f, Along(player, 0));
+        platform.GetComponent<SpriteRenderer>().isVisible = false;
+        Hold(3, "d");
+        Assert.Equal((0f, 0f), (body.velocity.x, Along(platform, 0)));
     }
 
     [Fact]

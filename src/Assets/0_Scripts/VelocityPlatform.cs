@@ -37,6 +37,10 @@ public class VelocityPlatform : MonoBehaviour
             rb2d.velocity = new Vector2(xspeed, 0); //perque canvie la velocitat del Rg del valor que li demanem
             transform.position = new Vector3(Mathf.Clamp(transform.position.x, xMin, xMax), transform.position.y, 0);//Si s'ha passat del valors clamp, agafara el valor més pròxim d'aquest i assignarà dita posició.
         }
+        else //si no es visible
+        {
+            rb2d.velocity = new Vector2(0, 0); //la plataforma s'atura
+        }
     }
     void OnCollisionEnter2D(Collision2D collision) //quan algo col·lisiona amb el collider
     {
